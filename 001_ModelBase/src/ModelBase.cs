@@ -234,7 +234,10 @@ namespace ModelBase
       if (this.Daily.Parameter != null)
       {
         foreach (ParameterInfo parameterInfo in this.Daily.Parameter)
-          parameterInfo.model = this;
+        {
+          if (parameterInfo != null)
+            parameterInfo.model = this;
+        }
       }
       if (this.Daily.Table != null)
       {
@@ -301,7 +304,10 @@ namespace ModelBase
       foreach (TableInfo tableInfo in this.Hourly.Table)
         tableInfo.data = (double[]) null;
       foreach (ParameterInfo parameterInfo in this.Hourly.Parameter)
-        parameterInfo.model = this;
+      {
+        if (parameterInfo != null)
+          parameterInfo.model = this;
+      }
     }
 
     public abstract override string ToString();

@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using ZedGraph;
 using SourceGrid;
-using ModelSimulator;
 
 
 namespace TableInterface

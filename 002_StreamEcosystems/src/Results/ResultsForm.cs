@@ -6,7 +6,9 @@ namespace StreamEcosystems.Results
     using Common;
     using ModelBase;
     using SourceGrid.Cells;
+    using SourceGrid.Cells.Controllers;
     using StreamEcosystems.Controls;
+    using ColumnHeader = SourceGrid.Cells.ColumnHeader;
 
     /// <summary>
     ///   Simulation results
@@ -36,6 +38,7 @@ namespace StreamEcosystems.Results
                 // Columns keep the order returned by Result.GetResults, so header sorting is
                 // removed.
                 this.grid1[0, i + 1].RemoveController(SortableHeader.Default);
+                this.grid1[0, i + 1].AddController(new RenameController(this.results[i]));
             }
 
             // Rows are reporting steps, so a length of 100 at interval 10 gives 10, and the loop
@@ -82,6 +85,31 @@ namespace StreamEcosystems.Results
                 if (!SimulationFile.TxtExport(new System.IO.FileInfo(sd.FileName), this.results, this.sim.SimulationInterval))
                 {
                     MessageBox.Show("Error exporting simulation", "Error exporting simulation", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                }
+            }
+        }
+
+        /// <summary>
+        ///   Renames a column's result when its header is double-clicked.
+        /// </summary>
+        private class RenameController : ControllerBase
+        {
+            private readonly Result result;
+
+            public RenameController(Result result)
+            {
+                this.result = result;
+            }
+
+            public override void OnDoubleClick(Cell sender, EventArgs e)
+            {
+                using (var dialog = new ChangeMemberNameDialog(this.result))
+                {
+                    if (dialog.ShowDialog() == DialogResult.OK)
+                    {
+                        this.result.Name = dialog.Title;
+                        sender.Value = dialog.Title;
+                    }
                 }
             }
         }
