@@ -91,9 +91,19 @@ namespace StreamEcosystems
         private void memberList_DoubleClick(object sender, EventArgs e)
         {
             MemberInfoBase member = this.memberList.SelectedItem as MemberInfoBase;
-            if (member != null)
+            if (member == null)
+            {
+                return;
+            }
+
+            try
             {
                 this.showFormula(member);
+            }
+            catch (FileNotFoundException)
+            {
+                // WPF's assemblies are missing, as under Mono.
+                MessageBox.Show("Showing the formula needs WPF, which this platform does not have.", "Formula", MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
         }
 
