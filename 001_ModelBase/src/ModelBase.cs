@@ -301,12 +301,18 @@ namespace ModelBase
           }
         }
       }
-      foreach (TableInfo tableInfo in this.Hourly.Table)
-        tableInfo.data = (double[]) null;
-      foreach (ParameterInfo parameterInfo in this.Hourly.Parameter)
+      if (this.Hourly.Table != null)
       {
-        if (parameterInfo != null)
-          parameterInfo.model = this;
+        foreach (TableInfo tableInfo in this.Hourly.Table)
+          tableInfo.data = (double[]) null;
+      }
+      if (this.Hourly.Parameter != null)
+      {
+        foreach (ParameterInfo parameterInfo in this.Hourly.Parameter)
+        {
+          if (parameterInfo != null)
+            parameterInfo.model = this;
+        }
       }
     }
 
@@ -326,12 +332,14 @@ namespace ModelBase
     {
       get
       {
-        IEnumerable<MemberInfoBase> collection = this.Daily.Input as IEnumerable<MemberInfoBase>;
-        IEnumerable<MemberInfoBase> enumerable = collection.Concat(this.Daily.Intermediate as IEnumerable<MemberInfoBase>).Concat(this.Daily.Output as IEnumerable<MemberInfoBase>).Concat(this.Daily.State as IEnumerable<MemberInfoBase>).Concat(this.Daily.Parameter as IEnumerable<MemberInfoBase>);
+        // A category that a level leaves null (as ClearData allows) adds no members.
+        IEnumerable<MemberInfoBase> none = Enumerable.Empty<MemberInfoBase>();
+        IEnumerable<MemberInfoBase> collection = this.Daily.Input as IEnumerable<MemberInfoBase> ?? none;
+        IEnumerable<MemberInfoBase> enumerable = collection.Concat(this.Daily.Intermediate as IEnumerable<MemberInfoBase> ?? none).Concat(this.Daily.Output as IEnumerable<MemberInfoBase> ?? none).Concat(this.Daily.State as IEnumerable<MemberInfoBase> ?? none).Concat(this.Daily.Parameter as IEnumerable<MemberInfoBase> ?? none);
         if (!this.MultipleLevels)
           return enumerable;
         else
-          return enumerable.Concat(this.Hourly.Input as IEnumerable<MemberInfoBase>).Concat(this.Hourly.Intermediate as IEnumerable<MemberInfoBase>).Concat(this.Hourly.Output as IEnumerable<MemberInfoBase>).Concat(this.Hourly.State as IEnumerable<MemberInfoBase>).Concat(this.Hourly.Parameter as IEnumerable<MemberInfoBase>);
+          return enumerable.Concat(this.Hourly.Input as IEnumerable<MemberInfoBase> ?? none).Concat(this.Hourly.Intermediate as IEnumerable<MemberInfoBase> ?? none).Concat(this.Hourly.Output as IEnumerable<MemberInfoBase> ?? none).Concat(this.Hourly.State as IEnumerable<MemberInfoBase> ?? none).Concat(this.Hourly.Parameter as IEnumerable<MemberInfoBase> ?? none);
       }
     }
 

@@ -36,7 +36,7 @@ namespace StreamEcosystems
 
         private void openToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            var od = new OpenFileDialog
+            using var od = new OpenFileDialog
             {
                 Filter = "Simulation parameters (*.sim)|*.sim|All files (*.*)|*.*",
             };
@@ -62,7 +62,7 @@ namespace StreamEcosystems
 
         private void saveToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            var sd = new SaveFileDialog
+            using var sd = new SaveFileDialog
             {
                 Filter = "Simulation parameters (*.sim)|*.sim",
             };

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.ComponentModel;
 using System.Windows.Forms;
@@ -99,8 +100,8 @@ namespace TableInterface
                 for (int i = 0; i < l; i++)
                 {
                     // A single unparsable value makes the whole read return null, not a partial
-                    // table.
-                    if (!double.TryParse(delimitedValues[i], out data[i]))
+                    // table. Values are read in the invariant culture that SaveFile writes.
+                    if (!double.TryParse(delimitedValues[i], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out data[i]))
                     {
                         return null; 
                     }
@@ -139,7 +140,7 @@ namespace TableInterface
 
             for (int i = 0; i < table.Data.Length; i++)
             {
-                sw.Write(table.Data[i].ToString());
+                sw.Write(table.Data[i].ToString(CultureInfo.InvariantCulture));
 
                 // A line break follows the values at indexes 12, 24, 36 and so on, and a comma
                 // follows every other value.

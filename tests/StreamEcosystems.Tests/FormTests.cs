@@ -66,6 +66,10 @@ namespace StreamEcosystems.Tests
 			Assert.Equal(5, lines.Length);
 			Assert.StartsWith("Algae\t,", lines[0]);
 			Assert.StartsWith(results[0].Data[3] + "," + results[1].Data[3] + ",", lines[2]);
+
+			// A decimal comma in the culture must not add columns.
+			TableTests.withDecimalComma(() => SimulationFile.CsvExport(file, results, 3));
+			Assert.Equal(lines, File.ReadAllLines(file.FullName));
 		}
 
 		[Fact]

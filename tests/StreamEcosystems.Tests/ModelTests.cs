@@ -19,6 +19,22 @@ namespace StreamEcosystems.Tests
 			return folder;
 		}
 
+		private class HourlyWithoutMembers : Hourly
+		{
+			public override object Clone()
+			{
+				return this;
+			}
+		}
+
+		private class ModelWithEmptyHourlyLevel : StreamModelInfo
+		{
+			public ModelWithEmptyHourlyLevel()
+			{
+				this.hourly = new HourlyWithoutMembers();
+			}
+		}
+
 		[Fact]
 		public void RunGivesTheWatchedMembersValuesFromTheModel()
 		{
@@ -73,6 +89,16 @@ namespace StreamEcosystems.Tests
 			Assert.Equal(model.AllMembers.OfType<ParameterInfo>().Select(p => p.Value), read.AllMembers.OfType<ParameterInfo>().Select(p => p.Value));
 			Assert.Equal(model.AllMembers.OfType<StateInfo>().Select(s => s.StartingValue), read.AllMembers.OfType<StateInfo>().Select(s => s.StartingValue));
 			Assert.Equal(model.Daily.Table.Select(t => t.Location), read.Daily.Table.Select(t => t.Location));
+
+			// A table outside the file's folder, saved and read where the decimal separator is a comma.
+			string outside = Path.Combine(tempFolder(), "outside.txt");
+			File.Copy(Path.Combine(folder, "mylight.txt"), outside);
+			model.Daily.Table[0].Location = outside;
+			TableTests.withDecimalComma(() => Assert.True(SimulationFile.Save(file, model)));
+			TableTests.withDecimalComma(() => read = SimulationFile.Read(file, new StreamModelInfo()));
+			Assert.Equal(outside, read.Daily.Table[0].Location);
+			Assert.Equal(model.AllMembers.OfType<ParameterInfo>().Select(p => p.Value), read.AllMembers.OfType<ParameterInfo>().Select(p => p.Value));
+			Assert.Equal(model.AllMembers.OfType<StateInfo>().Select(s => s.StartingValue), read.AllMembers.OfType<StateInfo>().Select(s => s.StartingValue));
 		}
 
 		[Fact]
@@ -101,6 +127,16 @@ namespace StreamEcosystems.Tests
 			Assert.Equal(1, model.Daily.Table[1].Data[0]);
 			model.ClearData();
 			Assert.Equal(2, model.Daily.Table[1].Data[0]);
+		}
+
+		[Fact]
+		public void LevelWithoutMembersOrTablesIsSizedAndListsNoMembers()
+		{
+			ModelWithEmptyHourlyLevel model = new ModelWithEmptyHourlyLevel();
+			model.SimulationLength = 30;
+
+			Daily daily = model.Daily;
+			Assert.Equal(daily.Input.Length + daily.Intermediate.Length + daily.Output.Length + daily.State.Length + daily.Parameter.Length, model.AllMembers.Count());
 		}
 
 		[Fact]

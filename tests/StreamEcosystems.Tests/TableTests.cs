@@ -1,5 +1,8 @@
+using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using TableInterface;
 using Xunit;
 
@@ -15,6 +18,23 @@ namespace StreamEcosystems.Tests
 			return new FileInfo(path);
 		}
 
+		/// <summary>
+		/// Runs the action where the current culture writes a decimal comma, as de-DE does.
+		/// </summary>
+		internal static void withDecimalComma(Action action)
+		{
+			CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+			Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+			try
+			{
+				action();
+			}
+			finally
+			{
+				Thread.CurrentThread.CurrentCulture = culture;
+			}
+		}
+
 		[Fact]
 		public void SavedTableReadsBackWithItsTitleDescriptionAndValues()
 		{
@@ -26,6 +46,11 @@ namespace StreamEcosystems.Tests
 
 			Assert.Equal("Light", read.Title);
 			Assert.Equal("First line\r\nSecond line", read.Description);
+			Assert.Equal(table.Data, read.Data);
+
+			// A decimal comma in the culture must not split the values.
+			withDecimalComma(() => Assert.True(Table.SaveFile(file, table)));
+			withDecimalComma(() => read = Table.ReadFile(file));
 			Assert.Equal(table.Data, read.Data);
 		}
 

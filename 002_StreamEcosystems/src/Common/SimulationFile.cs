@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -33,7 +34,7 @@ namespace StreamEcosystems.Common
 
 				// Go through file line by line
 				int level = 1;
-				StreamReader reader = modelFileInfo.OpenText();
+				using StreamReader reader = modelFileInfo.OpenText();
 				while (!reader.EndOfStream)
 				{
 					// Get next line and get rid of end of file character
@@ -112,11 +113,13 @@ namespace StreamEcosystems.Common
 														simulationInfo.Hourly.Table.Where(tables => tables.ID == index).Single();
 								if (tableInfo == null)
 									continue;
-								// The stored value is relative to the folder of the parameter
-								// file. For example, "TABLE(3)=flow.txt" read from C:\Runs\a.sim
-								// gives C:\Runs\flow.txt.
-								tableInfo.Location = modelFileInfo.DirectoryName + @"\" + currentLine.Substring(currentLine.IndexOf("=") + 1);
-							    // A relative path to a file that exists is kept. A *DEFAULT*
+								// A relative value is taken from the folder of the parameter file.
+								// For example, "TABLE(3)=flow.txt" read from C:\Runs\a.sim gives
+								// C:\Runs\flow.txt. An absolute path, which Save writes for a table
+								// outside that folder, is kept as it is.
+								string location = currentLine.Substring(currentLine.IndexOf("=") + 1);
+								tableInfo.Location = Path.IsPathRooted(location) ? location : modelFileInfo.DirectoryName + @"\" + location;
+							    // A path to a file that exists is kept. A *DEFAULT*
 							    // entry, or a file that can't be found, falls back to the copy in
 							    // the working folder's Default Tables folder.
 							    if (!tableInfo.Location.Contains("*DEFAULT*") && File.Exists(tableInfo.Location))
@@ -354,7 +357,7 @@ namespace StreamEcosystems.Common
 		private static List<double> readValueRange(string line)
 		{
 			// Everything after the first "=" is read as comma-separated doubles, parsed with the
-			// current culture.
+			// invariant culture that Save writes them in.
 			return readRangeOfDoubles(line.Substring(line.IndexOf('=') + 1));
 		}
 
@@ -436,7 +439,7 @@ namespace StreamEcosystems.Common
 					case ',':
 						// Spaces are kept in temp; double.Parse accepts them around the number. An
 						// empty field throws.
-						range.Add(double.Parse(temp));
+						range.Add(double.Parse(temp, CultureInfo.InvariantCulture));
 						temp = "";
 						break;
 
@@ -446,7 +449,7 @@ namespace StreamEcosystems.Common
 				}
 			}
 			if (!string.IsNullOrEmpty(temp))
-				range.Add(double.Parse(temp));
+				range.Add(double.Parse(temp, CultureInfo.InvariantCulture));
 
 			return range;
 		}
@@ -460,9 +463,9 @@ namespace StreamEcosystems.Common
 		{
 			try
 			{
-				// If an exception other than the ones caught below occurs, it escapes Save and the
-				// writer is never closed.
-				StreamWriter modelWriter = simulationFileInfo.CreateText();
+				// The writer is closed whether Save ends or fails. An exception other than the ones
+				// caught below escapes Save.
+				using StreamWriter modelWriter = simulationFileInfo.CreateText();
 				modelWriter.WriteLine("MODELID=" + simulationInfo.Guid);
 				#region Save general information
 
@@ -482,11 +485,11 @@ namespace StreamEcosystems.Common
 						{
 							modelWriter.Write("\nIB(" + i + ":");
 							modelWriter.Write(Math.Min(i + 9, simulationInfo.Daily.Parameter.Length - 1).ToString());
-							modelWriter.Write(")=" + simulationInfo.Daily.Parameter[i].Value);
+							modelWriter.Write(")=" + simulationInfo.Daily.Parameter[i].Value.ToString(CultureInfo.InvariantCulture));
 						}
 						else
 						{
-							modelWriter.Write("," + simulationInfo.Daily.Parameter[i].Value);
+							modelWriter.Write("," + simulationInfo.Daily.Parameter[i].Value.ToString(CultureInfo.InvariantCulture));
 						}
 					}
 				}
@@ -501,15 +504,15 @@ namespace StreamEcosystems.Common
 							case 1:
 								// States are written as a fixed 1:11 and 12:14 split, which
 								// assumes Daily.State has at least 15 slots (index 0 unused).
-								modelWriter.Write("\nIX(1:11)=" + simulationInfo.Daily.State[i].StartingValue);
+								modelWriter.Write("\nIX(1:11)=" + simulationInfo.Daily.State[i].StartingValue.ToString(CultureInfo.InvariantCulture));
 								break;
 
 							case 12:
-								modelWriter.Write("\nIX(12:14)=" + simulationInfo.Daily.State[i].StartingValue);
+								modelWriter.Write("\nIX(12:14)=" + simulationInfo.Daily.State[i].StartingValue.ToString(CultureInfo.InvariantCulture));
 								break;
 
 							default:
-								modelWriter.Write("," + simulationInfo.Daily.State[i].StartingValue);
+								modelWriter.Write("," + simulationInfo.Daily.State[i].StartingValue.ToString(CultureInfo.InvariantCulture));
 								break;
 						}
 					}
@@ -536,11 +539,11 @@ namespace StreamEcosystems.Common
 							{
 								modelWriter.Write("\nIB(" + i + ":");
 								modelWriter.Write(Math.Min(i + 9, simulationInfo.Hourly.Parameter.Length - 1).ToString());
-								modelWriter.Write(")=" + simulationInfo.Hourly.Parameter[i].Value);
+								modelWriter.Write(")=" + simulationInfo.Hourly.Parameter[i].Value.ToString(CultureInfo.InvariantCulture));
 							}
 							else
 							{
-								modelWriter.Write("," + simulationInfo.Hourly.Parameter[i].Value);
+								modelWriter.Write("," + simulationInfo.Hourly.Parameter[i].Value.ToString(CultureInfo.InvariantCulture));
 							}
 						}
 					}
@@ -773,7 +776,7 @@ namespace StreamEcosystems.Common
 
 			try
 			{
-				StreamWriter csvWriter = csvInfo.CreateText();
+				using StreamWriter csvWriter = csvInfo.CreateText();
 
 				foreach (Result result in results)
 				{
@@ -792,7 +795,7 @@ namespace StreamEcosystems.Common
 					{
 						for (int i = 0; i < results.Count; i++)
 						{
-							csvWriter.Write(results[i].Data[j] + ",");
+							csvWriter.Write(results[i].Data[j].ToString(CultureInfo.InvariantCulture) + ",");
 						}
 						csvWriter.Write("\n");
 					}
@@ -828,7 +831,7 @@ namespace StreamEcosystems.Common
 
 			try
 			{
-				StreamWriter csvWriter = txtFileInfo.CreateText();
+				using StreamWriter csvWriter = txtFileInfo.CreateText();
 
 				foreach (Result result in results)
 				{

@@ -13,6 +13,9 @@ namespace StreamEcosystems.Controls
     /// </summary>
     public partial class FormulaBox : UserControl
     {
+        [System.Runtime.InteropServices.DllImport("gdi32.dll")]
+        private static extern bool DeleteObject(IntPtr hObject);
+
         /// <summary>
         /// Initializes a new instance of the <see cref="FormulaBox"/> class.
         /// </summary>
@@ -73,13 +76,14 @@ namespace StreamEcosystems.Controls
 
             // Create a GDI Bitmap within context
             // Generate a HBitmap to use as the image source
-            System.Drawing.Bitmap bmp = new System.Drawing.Bitmap(gdiImg);
+            using System.Drawing.Bitmap bmp = new System.Drawing.Bitmap(gdiImg);
             // GetHbitmap creates a GDI handle that CreateBitmapSourceFromHBitmap copies from; the
-            // handle is never released here.
+            // handle is deleted once the copy is made.
             IntPtr hBmp = bmp.GetHbitmap();
 
             // Hookup up the bitmap source
             ImageSource imgSrc = Imaging.CreateBitmapSourceFromHBitmap(hBmp, IntPtr.Zero, Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
+            DeleteObject(hBmp);
             // A null gdiImg leaves image1 without a source, and the mouse handler then never opens
             // the popup.
             this.image1.Source = imgSrc;

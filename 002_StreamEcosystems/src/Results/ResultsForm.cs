@@ -60,7 +60,7 @@ namespace StreamEcosystems.Results
 
         private void saveToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            var sd = new SaveFileDialog
+            using var sd = new SaveFileDialog
             {
                 Filter = "Comma separated values (*.csv)|*.csv|Text file (*.txt)|*.txt",
             };
