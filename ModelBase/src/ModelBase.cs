@@ -12,7 +12,7 @@ namespace ModelBase
   /// <summary>
   /// Walks a member's values from index 1 upward. Index 0, the starting slot, is never yielded.
   /// </summary>
-  public class MemberEnumerator : IEnumerator<double>, IDisposable, IEnumerator
+  public class MemberEnumerator : IEnumerator<double>
   {
     private readonly MemberInfoBase member;
     private int curDay;
@@ -56,7 +56,7 @@ namespace ModelBase
     {
       get
       {
-        return (object) this.Current;
+        return this.Current;
       }
     }
   }
@@ -65,7 +65,7 @@ namespace ModelBase
   /// Common base for every model value. model is assigned by ModelInfo.ClearData; enumeration reads
   /// SimulationLength through it.
   /// </summary>
-  public abstract class MemberInfoBase : IEnumerable<double>, IEnumerable
+  public abstract class MemberInfoBase : IEnumerable<double>
   {
     protected internal ModelInfo model;
 
@@ -79,12 +79,12 @@ namespace ModelBase
         // Returns null when the member has no picture or the resource is absent from the member's
         // own assembly.
         if (string.IsNullOrEmpty(this.PictureLocation))
-          return (Image) null;
+          return null;
         Stream manifestResourceStream = this.GetType().Assembly.GetManifestResourceStream(this.PictureLocation);
         if (manifestResourceStream == null)
-          return (Image) null;
+          return null;
         else
-          return (Image) new Bitmap(manifestResourceStream);
+          return new Bitmap(manifestResourceStream);
       }
     }
 
@@ -98,7 +98,7 @@ namespace ModelBase
 
     public IEnumerator<double> GetEnumerator()
     {
-      return (IEnumerator<double>) new MemberEnumerator(this);
+      return new MemberEnumerator(this);
     }
 
     IEnumerator IEnumerable.GetEnumerator()
@@ -123,7 +123,7 @@ namespace ModelBase
         if (this.data == null)
         {
           if (this.Location == null)
-            return (double[]) null;
+            return null;
           this.data = Table.ReadFile(new FileInfo(this.Location)).Data;
         }
         return this.data;
@@ -159,8 +159,7 @@ namespace ModelBase
       }
       set
       {
-        ++value;
-        this.length = value;
+        this.length = value + 1;
         this.ClearData();
       }
     }
@@ -195,11 +194,11 @@ namespace ModelBase
             stateInfo.model = this;
             // A state that already has values keeps its StartingValue across a resize. A state
             // seen for the first time starts at DefaultValue.
-            double num = stateInfo.values == null ? stateInfo.DefaultValue : stateInfo.StartingValue;
+            double startingValue = stateInfo.values == null ? stateInfo.DefaultValue : stateInfo.StartingValue;
             stateInfo.values = new double[this.length];
             // Slot 0 is the given start value and is never computed. Days 1..N start as NaN so
             // they get calculated on demand.
-            stateInfo.values[0] = num;
+            stateInfo.values[0] = startingValue;
             for (int index = 1; index < this.length; ++index)
               stateInfo.values[index] = double.NaN;
           }
@@ -243,7 +242,7 @@ namespace ModelBase
       {
         // Dropping the cached table forces TableInfo.Data to read the file again on next access.
         foreach (TableInfo tableInfo in this.Daily.Table)
-          tableInfo.data = (double[]) null;
+          tableInfo.data = null;
       }
       // Single-level models stop here. Hourly returns null for them, so nothing past this point
       // may run.
@@ -304,7 +303,7 @@ namespace ModelBase
       if (this.Hourly.Table != null)
       {
         foreach (TableInfo tableInfo in this.Hourly.Table)
-          tableInfo.data = (double[]) null;
+          tableInfo.data = null;
       }
       if (this.Hourly.Parameter != null)
       {
@@ -334,12 +333,11 @@ namespace ModelBase
       {
         // A category that a level leaves null (as ClearData allows) adds no members.
         IEnumerable<MemberInfoBase> none = Enumerable.Empty<MemberInfoBase>();
-        IEnumerable<MemberInfoBase> collection = this.Daily.Input as IEnumerable<MemberInfoBase> ?? none;
-        IEnumerable<MemberInfoBase> enumerable = collection.Concat(this.Daily.Intermediate as IEnumerable<MemberInfoBase> ?? none).Concat(this.Daily.Output as IEnumerable<MemberInfoBase> ?? none).Concat(this.Daily.State as IEnumerable<MemberInfoBase> ?? none).Concat(this.Daily.Parameter as IEnumerable<MemberInfoBase> ?? none);
+        IEnumerable<MemberInfoBase> dailyMembers = (this.Daily.Input ?? none).Concat(this.Daily.Intermediate ?? none).Concat(this.Daily.Output ?? none).Concat(this.Daily.State ?? none).Concat(this.Daily.Parameter ?? none);
         if (!this.MultipleLevels)
-          return enumerable;
+          return dailyMembers;
         else
-          return enumerable.Concat(this.Hourly.Input as IEnumerable<MemberInfoBase> ?? none).Concat(this.Hourly.Intermediate as IEnumerable<MemberInfoBase> ?? none).Concat(this.Hourly.Output as IEnumerable<MemberInfoBase> ?? none).Concat(this.Hourly.State as IEnumerable<MemberInfoBase> ?? none).Concat(this.Hourly.Parameter as IEnumerable<MemberInfoBase> ?? none);
+          return dailyMembers.Concat(this.Hourly.Input ?? none).Concat(this.Hourly.Intermediate ?? none).Concat(this.Hourly.Output ?? none).Concat(this.Hourly.State ?? none).Concat(this.Hourly.Parameter ?? none);
       }
     }
 
@@ -356,7 +354,7 @@ namespace ModelBase
       get
       {
         if (!this.MultipleLevels)
-          return (Hourly) null;
+          return null;
         else
           return this.hourly;
       }
