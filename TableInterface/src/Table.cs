@@ -80,24 +80,24 @@ namespace TableInterface
                 // have no effect on the count.
                 string[] delimitedValues = fileContents.Split(new char[] { ',', '\r', '\n', ' ' }, StringSplitOptions.RemoveEmptyEntries);
 
-                int l = 0;
+                int count = 0;
 
                 // Any count other than 360 or 5760 rejects the whole file.
                 switch (delimitedValues.Length)
                 {
                     case 360:
-                        l = 360;
+                        count = 360;
                         break;
                     case 5760:
-                        l = 5760;
+                        count = 5760;
                         break;
                     default:
                         return null; 
                 }
 
-                double[] data = new double[l];
+                double[] data = new double[count];
 
-                for (int i = 0; i < l; i++)
+                for (int i = 0; i < count; i++)
                 {
                     // A single unparsable value makes the whole read return null, not a partial
                     // table. Values are read in the invariant culture that SaveFile writes.

@@ -831,15 +831,15 @@ namespace StreamEcosystems.Common
 
 			try
 			{
-				using StreamWriter csvWriter = txtFileInfo.CreateText();
+				using StreamWriter txtWriter = txtFileInfo.CreateText();
 
 				foreach (Result result in results)
 				{
 					// The header row uses the same tab-plus-comma cells as the CSV export. Only
 					// the data rows are tab-separated.
-					csvWriter.Write((result.Name + "\t").Replace("�", "^-").Replace('�', '1').Replace('�', '2') + ",");
+					txtWriter.Write((result.Name + "\t").Replace("�", "^-").Replace('�', '1').Replace('�', '2') + ",");
 				}
-				csvWriter.Write("\n");
+				txtWriter.Write("\n");
 
 				for (int j = 0; j < results[0].Data.Length; j++)
 				{
@@ -848,12 +848,12 @@ namespace StreamEcosystems.Common
 					{
 						for (int i = 0; i < results.Count; i++)
 						{
-							csvWriter.Write(results[i].Data[j] + "\t");
+							txtWriter.Write(results[i].Data[j] + "\t");
 						}
-						csvWriter.Write("\n");
+						txtWriter.Write("\n");
 					}
 				}
-				csvWriter.Close();
+				txtWriter.Close();
 			}
 			catch (UnauthorizedAccessException)
 			{
